@@ -1,0 +1,7 @@
+namespace pspHBSortTool
+{
+    internal enum myDirection
+    {
+        Up, Down
+    }
+}

@@ -1,0 +1,7 @@
+namespace pspHBSortTool
+{
+    internal enum myEbootFound
+    {
+        Found, NotFound
+    }
+}

@@ -1,0 +1,7 @@
+namespace pspHBSortTool
+{
+    internal enum myHBType
+    {
+        ISO, CSO, EBOOT, SPLIT_EBOOT
+    }
+}

@@ -1,0 +1,7 @@
+namespace pspHBSortTool
+{
+    internal enum mySortOrder
+    {
+        Ascending, Descending
+    }
+}
