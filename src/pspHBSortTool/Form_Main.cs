@@ -2667,7 +2667,7 @@ namespace pspHBSortTool
                     sPath = hbi.Path;
                     if ((hbi.HBType == myHBType.EBOOT || hbi.HBType == myHBType.SPLIT_EBOOT) && hbi.EbootFound == myEbootFound.Found && chkTargetBrowser.Checked)
                     {
-                        sPath = sPath + "\\EBOOT.pbp";
+                        sPath = sPath + "\\eboot.pbp";
                     }
                     else
                     {
