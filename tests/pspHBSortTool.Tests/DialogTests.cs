@@ -54,6 +54,10 @@ namespace pspHBSortTool.Tests
                 Assert.True(Directory.Exists(stick.Root + "PSP/GAME/RENAMED"));
                 Assert.NotNull(stick.Row("RENAMED%"));
 
+                stick.Select("HOMEBREW");
+                Assert.Equal(new[] { "Choose A Filename...", "Problem Changing Filename" }, TestStick.Answering(() => stick.Click("editFileNameToolStripMenuItem_Click"), Type("txtFilename", "RENAMED", "btnOK"), TestStick.Press("OK")));
+                Assert.True(Directory.Exists(stick.Root + "PSP/GAME/HOMEBREW"));
+
                 stick.Select("GAME.iso");
                 TestStick.Answering(() => stick.Click("editFileNameToolStripMenuItem_Click"), Type("txtFilename", "", "btnOK"));
                 Assert.True(File.Exists(stick.Root + "ISO/GAME.iso"));
@@ -101,6 +105,26 @@ namespace pspHBSortTool.Tests
                     TestStick.Press("Close")(f);
                 });
                 Assert.Equal(new[] { "TITLE=Iso Game", "DISC_ID=ULUS10001", "PSP_SYSTEM_VER=1.50", "CATEGORY=MG", "PARENTAL_LEVEL=1" }, rows);
+            }
+            try
+            {
+                File.WriteAllText(TestStick.IniPath, "IncludePic1=Yes\n");
+                using (TestStick stick = new TestStick().Build())
+                {
+                    stick.Open();
+                    stick.Select("HOMEBREW");
+                    bool[] images = null;
+                    TestStick.Answering(() => stick.Call("lvISO_KeyUp", stick.Grid, new KeyEventArgs(Keys.Return)), delegate(Form f)
+                    {
+                        images = new[] { ((Form_PopupInfo)f).pbxIcon0.Image != null, f.BackgroundImage != null };
+                        TestStick.Press("Close")(f);
+                    });
+                    Assert.Equal(new[] { true, true }, images);
+                }
+            }
+            finally
+            {
+                File.Delete(TestStick.IniPath);
             }
         }
 

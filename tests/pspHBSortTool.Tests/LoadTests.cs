@@ -103,6 +103,8 @@ namespace pspHBSortTool.Tests
                 ComboBox cboCategories = stick.Field<ComboBox>("cboCategories");
                 cboCategories.SelectedItem = "RPG";
                 Assert.Equal(new[] { "RPG" }, stick.Names());
+                stick.Click("btnReload_Click");
+                Assert.Equal(new[] { "RPG" }, stick.Names());
 
                 cboCategories.SelectedItem = "{All Items}";
                 stick.Call("lvISO_ColumnClick", stick.Grid, new ColumnClickEventArgs(1));
