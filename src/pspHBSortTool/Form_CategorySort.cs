@@ -92,6 +92,7 @@ namespace pspHBSortTool
             string[] sSources = { fMain.DriveText + "ISO", fMain.DriveText + "PSP\\GAME", fMain.DriveText + "PSP\\GAME150", fMain.DriveText + "PSP\\" + fMain.Game5xxString.ToUpper() };
             ArrayList arrFolderUpdates = new ArrayList();
             DateTime dtBase = DateTime.Now;
+            DateTime dtOrigDateTime;
             string sPath = "";
             try
             {
@@ -103,8 +104,9 @@ namespace pspHBSortTool
                         sPath = sSource + "\\" + hbc.FullName;
                         if (Directory.Exists(sPath))
                         {
-                            arrFolderUpdates.Add(new FolderUpdate(sPath, Directory.GetLastWriteTime(sPath)));
+                            dtOrigDateTime = Directory.GetLastWriteTime(sPath);
                             Directory.SetLastWriteTime(sPath, dtBase);
+                            arrFolderUpdates.Add(new FolderUpdate(sPath, dtOrigDateTime));
                         }
                     }
                 }
