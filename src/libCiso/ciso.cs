@@ -181,10 +181,12 @@ namespace libCiso
                 // fill buffer with decrypted data from cso-file by start-block
                 if (!DecryptSingleBlock(findStart, out baBlock))
                 {
+                    fsIn.Close();
                     return false;
                 }
                 else if (baBlock.Length == 0)
                 {
+                    fsIn.Close();
                     return false;
                 }
                 else if (baBlock[0] == 0x01)// buffer found
@@ -193,6 +195,7 @@ namespace libCiso
                 }
                 else if (baBlock[0] == 0xFF) // buffer not found
                 {
+                    fsIn.Close();
                     return false;
                 }
             }
@@ -202,16 +205,17 @@ namespace libCiso
 
             // The block must be at least 0x90 bytes so that the reads at 0x84 and 0x8C stay inside
             // it.
-            if (baBlock.Length < 0x90) { return false; }
+            if (baBlock.Length < 0x90) { fsIn.Close(); return false; }
             // 0x84 holds the size of the table read below, and 0x8C holds the block number where
             // that table is stored.
             Int32 posHoldDecompressSize = BitConverter.ToInt32(baBlock, 0x84);
             Int32 posHoldDecompressAddr = BitConverter.ToInt32(baBlock, 0x8C);
 
             // get hold decompress infos
-            if (posHoldDecompressSize > 2048) { return false; }
+            if (posHoldDecompressSize > 2048) { fsIn.Close(); return false; }
             if (!DecryptSingleBlock(posHoldDecompressAddr, out baBlock))
             {
+                fsIn.Close();
                 return false;
             }
 
@@ -242,6 +246,7 @@ namespace libCiso
                     // decompress block 
                     if (!DecryptSingleBlock(curLbar, out baBlock))
                     {
+                        fsIn.Close();
                         return false;
                     }
 
@@ -349,9 +354,9 @@ namespace libCiso
                     break;
                 }
 
-                // Moves to the next record using the length byte at baBlock[0], not at baBlock[i],
-                // so records with differing name lengths are stepped over by a fixed amount.
-                i = i + 9 + Int32.Parse(baBlock[0].ToString());
+                // Moves to the next record: 8 bytes, the name, and a pad byte after an odd-length
+                // name.
+                i = i + 8 + llber + (llber % 2);
             }
 
             #endregion
@@ -399,10 +404,12 @@ namespace libCiso
                 // fill buffer with decrypted data from cso-file by start-block
                 if (!DecryptSingleBlock(findStart, out baBlock))
                 {
+                    fsIn.Close();
                     return false;
                 }
                 else if (baBlock.Length == 0)
                 {
+                    fsIn.Close();
                     return false;
                 }
                 else if (baBlock[0] == 0x01)// buffer found
@@ -411,6 +418,7 @@ namespace libCiso
                 }
                 else if (baBlock[0] == 0xFF) // buffer not found
                 {
+                    fsIn.Close();
                     return false;
                 }
             }
@@ -419,14 +427,15 @@ namespace libCiso
             #region --- Seek from block for icon0.png, pic1.png and param.sfo ---
 
             // 0x90 bytes are needed for the fields at 0x84 and 0x8C.
-            if (baBlock.Length < 0x90) { return false; }
+            if (baBlock.Length < 0x90) { fsIn.Close(); return false; }
             Int32 posHoldDecompressSize = BitConverter.ToInt32(baBlock, 0x84);
             Int32 posHoldDecompressAddr = BitConverter.ToInt32(baBlock, 0x8C);
 
             // get hold decompress infos
-            if (posHoldDecompressSize > 2048) { return false; }
+            if (posHoldDecompressSize > 2048) { fsIn.Close(); return false; }
             if (!DecryptSingleBlock(posHoldDecompressAddr, out baBlock))
             {
+                fsIn.Close();
                 return false;
             }
 
@@ -454,6 +463,7 @@ namespace libCiso
                     // decompress block 
                     if (!DecryptSingleBlock(curLbar, out baBlock))
                     {
+                        fsIn.Close();
                         return false;
                     }
 
@@ -587,9 +597,8 @@ namespace libCiso
                     break;
                 }
 
-                // Advances using baBlock[0] as the length byte, exactly as the two-file method
-                // does.
-                i = i + 9 + Int32.Parse(baBlock[0].ToString());
+                // Advances past the record exactly as the two-file method does.
+                i = i + 8 + llber + (llber % 2);
             }
 
             #endregion
@@ -633,11 +642,11 @@ namespace libCiso
             // byte 400.
             UInt64 dataStart = ((UInt64)startBlockPos) << this._hdr.Align;
             UInt64 blockLength;
-            // A plain block's length is the raw difference of the two entries, while a compressed
-            // block's length is shifted by Align just like its start.
+            // A plain block's length, like a compressed block's, is the difference of the two
+            // entries shifted by Align just like its start.
             if (plain)
             {
-                blockLength = (UInt64)(endBlockPos - startBlockPos);
+                blockLength = ((UInt64)(endBlockPos - startBlockPos)) << this._hdr.Align;
             }
             else
             {

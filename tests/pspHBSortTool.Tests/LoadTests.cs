@@ -35,13 +35,15 @@ namespace pspHBSortTool.Tests
             {
                 byte[] icon0 = TestStick.Png(Color.Blue);
                 byte[] sfo = TestStick.Sfo("Cso Game", "ULES00002", "2.00");
-                byte[] cso = TestStick.Cso(TestStick.RawImage(icon0, sfo), 19);
+                byte[] cso = TestStick.Cso(TestStick.RawImage(icon0, sfo), 20, 4);
                 stick.File("good.cso", cso);
                 ciso good = new ciso(stick.Root + "good.cso");
-                MemoryStream msIcon, msParamSfo;
+                MemoryStream msIcon, msPic1, msParamSfo;
                 Assert.True(good.GetIconAndParamSfo(out msIcon, out msParamSfo));
                 Assert.Equal(icon0, msIcon.ToArray());
                 Assert.Equal(sfo, msParamSfo.ToArray());
+                Assert.True(good.GetIconPic1AndParamSfo(out msIcon, out msPic1, out msParamSfo));
+                Assert.Equal(new object[] { icon0, null, sfo }, new object[] { msIcon.ToArray(), msPic1, msParamSfo.ToArray() });
 
                 byte[] badMagic = (byte[])cso.Clone();
                 badMagic[0] = (byte)'X';

@@ -40,7 +40,7 @@ namespace pspHBSortTool.Tests
         public TestStick Build()
         {
             this.Iso("ISO/GAME.iso", "Iso Game");
-            this.File("ISO/CSOGAME.cso", Cso(RawImage(Png(Color.Blue), Sfo("Cso Game", "ULES00002", "2.00")), 16));
+            this.File("ISO/CSOGAME.cso", Cso(RawImage(Png(Color.Blue), Sfo("Cso Game", "ULES00002", "2.00")), 16, 0));
             Directory.CreateDirectory(this.Root + "ISO/CAT_RPG");
             this.Homebrew("PSP/GAME/HOMEBREW", "Homebrew", 0);
             this.Homebrew("PSP/GAME/SPLIT%", "Split", 1);
@@ -284,23 +284,27 @@ namespace pspHBSortTool.Tests
 
         /// <summary>
         /// A 24-block disc image laid out as on PSP discs: the volume descriptor at block 16, the
-        /// path table at 17 with PSP_GAME as root's first subfolder, PSP_GAME at 19 listing
+        /// path table at 17 with root's subfolders DATA and PSP_GAME, PSP_GAME at 19 listing
         /// ICON0.PNG (block 20) and PARAM.SFO (block 22) without version suffixes.
         /// </summary>
         public static byte[] RawImage(byte[] icon0, byte[] sfo)
         {
             byte[] img = new byte[24 * 2048];
             img[16 * 2048] = 1;
-            BitConverter.GetBytes(26).CopyTo(img, 16 * 2048 + 132);
+            BitConverter.GetBytes(38).CopyTo(img, 16 * 2048 + 132);
             BitConverter.GetBytes(17).CopyTo(img, 16 * 2048 + 140);
             int p = 17 * 2048;
             img[p] = 1;
             BitConverter.GetBytes(18).CopyTo(img, p + 2);
             img[p + 6] = 1;
-            img[p + 10] = 8;
-            BitConverter.GetBytes(19).CopyTo(img, p + 12);
+            img[p + 10] = 4;
+            BitConverter.GetBytes(23).CopyTo(img, p + 12);
             img[p + 16] = 1;
-            Encoding.ASCII.GetBytes("PSP_GAME").CopyTo(img, p + 18);
+            Encoding.ASCII.GetBytes("DATA").CopyTo(img, p + 18);
+            img[p + 22] = 8;
+            BitConverter.GetBytes(19).CopyTo(img, p + 24);
+            img[p + 28] = 1;
+            Encoding.ASCII.GetBytes("PSP_GAME").CopyTo(img, p + 30);
             int d = DirRecord(img, 19 * 2048, "ICON0.PNG", 20, icon0.Length);
             DirRecord(img, d, "PARAM.SFO", 22, sfo.Length);
             icon0.CopyTo(img, 20 * 2048);
@@ -321,17 +325,18 @@ namespace pspHBSortTool.Tests
 
         /// <summary>
         /// A CSO of the image: the 24-byte header, the index, then each 2048-byte block deflated,
-        /// but for plainBlock, stored as it is with the index's top bit set.
+        /// but for plainBlock, stored as it is with the index's top bit set. The data and each
+        /// block start on a multiple of 1 &lt;&lt; align bytes, and the index counts in those units.
         /// </summary>
-        public static byte[] Cso(byte[] image, int plainBlock)
+        public static byte[] Cso(byte[] image, int plainBlock, int align)
         {
             int iBlocks = image.Length / 2048;
             MemoryStream data = new MemoryStream();
             uint[] index = new uint[iBlocks + 1];
-            int iStart = 24 + (iBlocks + 1) * 4;
+            int iStart = (24 + (iBlocks + 1) * 4 + (1 << align) - 1) >> align << align;
             for (int i = 0; i < iBlocks; i++)
             {
-                index[i] = (uint)(iStart + data.Length);
+                index[i] = (uint)((iStart + data.Length) >> align);
                 if (i == plainBlock)
                 {
                     index[i] |= 0x80000000;
@@ -344,20 +349,26 @@ namespace pspHBSortTool.Tests
                         ds.Write(image, i * 2048, 2048);
                     }
                 }
+                while (data.Length % (1 << align) != 0)
+                {
+                    data.WriteByte(0);
+                }
             }
-            index[iBlocks] = (uint)(iStart + data.Length);
+            index[iBlocks] = (uint)((iStart + data.Length) >> align);
             MemoryStream cso = new MemoryStream();
             BinaryWriter w = new BinaryWriter(cso);
             w.Write(Encoding.ASCII.GetBytes("CISO"));
             w.Write(24);
             w.Write((long)image.Length);
             w.Write(2048);
-            w.Write((short)1);
+            w.Write((byte)1);
+            w.Write((byte)align);
             w.Write((short)0);
             foreach (uint u in index)
             {
                 w.Write(u);
             }
+            w.Write(new byte[iStart - cso.Length]);
             w.Write(data.ToArray());
             return cso.ToArray();
         }
