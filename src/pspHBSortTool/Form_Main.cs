@@ -1403,16 +1403,19 @@ namespace pspHBSortTool
                     sExt = ".cso";
                 }
                 // The 9 covers [...] plus a 4-character extension, 6 covers [...] plus the %, and
-                // 5 covers [...] alone. A very low limit or a long category name makes the
-                // Substring length negative.
+                // 5 covers [...] alone. A category name too long to leave that room keeps the
+                // name as it is.
+                if (iLength < 9) { return false; }
                 sChosenFilename = sFilename.Substring(0, iLength - 9) + "[...]" + sExt;
             }
             else if (((HBItem)(arrHBItems[iHbItemIndex])).HBType == myHBType.SPLIT_EBOOT)
             {
+                if (iLength < 6) { return false; }
                 sChosenFilename = sFilename.Substring(0, iLength - 6) + "[...]";
             }
             else
             {
+                if (iLength < 5) { return false; }
                 sChosenFilename = sFilename.Substring(0, iLength - 5) + "[...]";
 
             }
@@ -2905,9 +2908,8 @@ namespace pspHBSortTool
         private bool GetHBInfoForPbp(string sLoc, out HBInfo hbInfo)
         {
             hbInfo = new HBInfo();
-            // The file is opened with FileShare.None, and it is only closed at the end of this
-            // method; an early return or a throw from Image.FromStream leaves the handle open
-            // until it is collected.
+            // The file is opened with FileShare.None; it is closed before each return, and before
+            // a bad icon's throw from Image.FromStream is passed on.
             System.IO.FileStream fs = new FileStream(sLoc, FileMode.Open, FileAccess.Read, FileShare.None);
             int iBytesRead;
             byte[] buffer;
@@ -2917,6 +2919,7 @@ namespace pspHBSortTool
             iBytesRead = fs.Read(buffer, 0, 40);
             if (iBytesRead != 40)
             {
+                fs.Close();
                 return false;
             }
             int iOffsetParamSfo = System.BitConverter.ToInt32(buffer, 8);
@@ -2944,7 +2947,16 @@ namespace pspHBSortTool
                 if (iBytesRead == iLenIcon0Png)
                 {
                     MemoryStream m = new MemoryStream(bIcon0);
-                    Image imgBackground = (Image)Image.FromStream(m);
+                    Image imgBackground;
+                    try
+                    {
+                        imgBackground = (Image)Image.FromStream(m);
+                    }
+                    catch (Exception)
+                    {
+                        fs.Close();
+                        throw;
+                    }
                     hbInfo.hbiIcon0 = imgBackground;
                     Image icon0 = imgBackground.GetThumbnailImage(72, 40, null, IntPtr.Zero);
                     imgLThumbnail.Images.Add(icon0);

@@ -75,6 +75,13 @@ namespace pspHBSortTool.Tests
                 stick.Click("reduceFilenameToWarningLengthToolStripMenuItem_Click");
                 Assert.True(Directory.Exists(stick.Root + "PSP/GAME/NO_EBOOT_FOLDER_WITH_A_NAME_LONGER_[...]"));
                 Assert.Equal(new[] { "40 chars", "" }, new[] { 6, 7 }.Select(i => stick.Row("NO_EBOOT_FOLDER_WITH_A_NAME_LONGER_[...]").SubItems[i].Text).ToArray());
+
+                // A category name that leaves no room for "[...]" keeps the name as it is.
+                Directory.CreateDirectory(stick.Root + "PSP/GAME/CAT_CATEGORY_NAME_OF_THIRTY_SIX_CHAR/FOLDER");
+                stick.Click("btnReload_Click");
+                stick.Select("FOLDER");
+                stick.Click("reduceFilenameToWarningLengthToolStripMenuItem_Click");
+                Assert.True(Directory.Exists(stick.Root + "PSP/GAME/CAT_CATEGORY_NAME_OF_THIRTY_SIX_CHAR/FOLDER"));
             }
         }
 
