@@ -94,9 +94,8 @@ namespace libCiso
             */
             this._validIndex = false;
             // Block count is total bytes divided by block size, rounded down; e.g. 0x10000000
-            // bytes / 2048 gives 131072 blocks. The division happens before the cast, so it uses
-            // the header's field types.
-            UInt64 blockCount = (UInt64)(this._hdr.TotalBytes / this._hdr.BlockSize);
+            // bytes / 2048 gives 131072 blocks.
+            UInt64 blockCount = this._hdr.TotalBytes / this._hdr.BlockSize;
             // The index holds one more entry than there are blocks, so (blockCount + 1) * 4 bytes
             // must fit after the 24-byte header. The first test keeps that product inside a UInt32
             // before it is stored in _indexSize.
@@ -120,7 +119,7 @@ namespace libCiso
             }
             
             // The index decides for each block whether it is plain or compressed, and
-            // DecryptSingleBlock relies on that.
+            // DecompressSingleBlock relies on that.
             this._idx = new cisoIndex(baBuffer, this._totalBlocks);
             this._validIndex = true;
             fsIn.Close();
@@ -176,10 +175,10 @@ namespace libCiso
 
             // Starts at block 0x10 and scans forward until a block whose first byte is 0x01 turns
             // up. A first byte of 0xFF ends the search with failure.
-            for (; this._totalBlocks > Convert.ToDouble(findStart); findStart++)
+            for (; this._totalBlocks > findStart; findStart++)
             {
-                // fill buffer with decrypted data from cso-file by start-block
-                if (!DecryptSingleBlock(findStart, out baBlock))
+                // fill buffer with decompressed data from cso-file by start-block
+                if (!DecompressSingleBlock(findStart, out baBlock))
                 {
                     fsIn.Close();
                     return false;
@@ -208,12 +207,12 @@ namespace libCiso
             if (baBlock.Length < 0x90) { fsIn.Close(); return false; }
             // 0x84 holds the size of the table read below, and 0x8C holds the block number where
             // that table is stored.
-            Int32 posHoldDecompressSize = BitConverter.ToInt32(baBlock, 0x84);
-            Int32 posHoldDecompressAddr = BitConverter.ToInt32(baBlock, 0x8C);
+            Int32 pathTableSize = BitConverter.ToInt32(baBlock, 0x84);
+            Int32 pathTableBlock = BitConverter.ToInt32(baBlock, 0x8C);
 
-            // get hold decompress infos
-            if (posHoldDecompressSize > 2048) { fsIn.Close(); return false; }
-            if (!DecryptSingleBlock(posHoldDecompressAddr, out baBlock))
+            // read the path table
+            if (pathTableSize > 2048) { fsIn.Close(); return false; }
+            if (!DecompressSingleBlock(pathTableBlock, out baBlock))
             {
                 fsIn.Close();
                 return false;
@@ -223,28 +222,28 @@ namespace libCiso
             Int32 i = 0;
             // Each table record has a name length byte at offset 0, a 4-byte block number at
             // offset 2, and the name starting at offset 8.
-            while (i < posHoldDecompressSize && i < baBlock.Length)
+            while (i < pathTableSize && i < baBlock.Length)
             {
-                Byte llber = baBlock[i];
-                if (llber == 0)
+                Byte nameLength = baBlock[i];
+                if (nameLength == 0)
                 {
                     break;
                 }
                 // Stops if the name would run past the decompressed block.
-                if (i + 0x8 + llber > baBlock.Length)
+                if (i + 0x8 + nameLength > baBlock.Length)
                 {
                     break;
                 }
 
-                Byte[] baName = new Byte[llber];
-                Array.Copy((Array)baBlock, i + 0x8, baName, 0, llber);
-                if ("PSP_GAME" == Encoding.ASCII.GetString(baName).ToString().ToUpper())
+                Byte[] baName = new Byte[nameLength];
+                Array.Copy(baBlock, i + 0x8, baName, 0, nameLength);
+                if ("PSP_GAME" == Encoding.ASCII.GetString(baName).ToUpper())
                 {
                     // The block number stored at offset 2 of this record is the location of the
                     // PSP_GAME directory.
-                    Int32 curLbar = BitConverter.ToInt32(baBlock, i + 2);
+                    Int32 gameDirBlock = BitConverter.ToInt32(baBlock, i + 2);
                     // decompress block 
-                    if (!DecryptSingleBlock(curLbar, out baBlock))
+                    if (!DecompressSingleBlock(gameDirBlock, out baBlock))
                     {
                         fsIn.Close();
                         return false;
@@ -270,15 +269,12 @@ namespace libCiso
                             break;
                         }
                         Byte[] fileName = new Byte[nameSize_u8];
-                        Array.Copy((Array)baBlock, posCon + 0x21, fileName, 0, nameSize_u8);
+                        Array.Copy(baBlock, posCon + 0x21, fileName, 0, nameSize_u8);
 
-                        if ("ICON0.PNG" == Encoding.ASCII.GetString(fileName).ToString().ToUpper())
+                        if ("ICON0.PNG" == Encoding.ASCII.GetString(fileName).ToUpper())
                         {
-                            UInt32 dontcare_offset_u8 = BitConverter.ToUInt32(baBlock, posCon + 0x2);
-                            UInt32 filesize_u8 = BitConverter.ToUInt32(baBlock, posCon + 0xA);
-
-                            Int32 ICO_addr = (Int32)dontcare_offset_u8;
-                            Int32 ICO_Size = (Int32)filesize_u8;
+                            Int32 ICO_addr = BitConverter.ToInt32(baBlock, posCon + 0x2);
+                            Int32 ICO_Size = BitConverter.ToInt32(baBlock, posCon + 0xA);
                             msIcon = new MemoryStream();
 
                             // File data is stored in consecutive blocks of 2048 bytes. A 5000-byte
@@ -288,7 +284,7 @@ namespace libCiso
                                 Byte[] buffer;
                                 // Each block must hold at least as many bytes as this step copies,
                                 // or the read fails.
-                                if (!DecryptSingleBlock(ICO_addr, out buffer) || buffer.Length < Math.Min(ICO_Size, 2048))
+                                if (!DecompressSingleBlock(ICO_addr, out buffer) || buffer.Length < Math.Min(ICO_Size, 2048))
                                 {
                                     fsIn.Close();
                                     return false;
@@ -307,19 +303,16 @@ namespace libCiso
                             }
                             iMatch++;
                         }
-                        else if ("PARAM.SFO" == Encoding.ASCII.GetString(fileName).ToString().ToUpper())
+                        else if ("PARAM.SFO" == Encoding.ASCII.GetString(fileName).ToUpper())
                         {
-                            UInt32 dontcare_offset_u8 = BitConverter.ToUInt32(baBlock, posCon + 0x2);
-                            UInt32 filesize_u8 = BitConverter.ToUInt32(baBlock, posCon + 0xA);
-
-                            Int32 PSF_addr = (Int32)dontcare_offset_u8;
-                            Int32 PSF_Size = (Int32)filesize_u8;
+                            Int32 PSF_addr = BitConverter.ToInt32(baBlock, posCon + 0x2);
+                            Int32 PSF_Size = BitConverter.ToInt32(baBlock, posCon + 0xA);
                             msParamSfo = new MemoryStream();
 
                             while (PSF_Size > 0)
                             {
                                 Byte[] buffer;
-                                if (!DecryptSingleBlock(PSF_addr, out buffer) || buffer.Length < Math.Min(PSF_Size, 2048))
+                                if (!DecompressSingleBlock(PSF_addr, out buffer) || buffer.Length < Math.Min(PSF_Size, 2048))
                                 {
                                     fsIn.Close();
                                     return false;
@@ -356,7 +349,7 @@ namespace libCiso
 
                 // Moves to the next record: 8 bytes, the name, and a pad byte after an odd-length
                 // name.
-                i = i + 8 + llber + (llber % 2);
+                i = i + 8 + nameLength + (nameLength % 2);
             }
 
             #endregion
@@ -399,10 +392,10 @@ namespace libCiso
             Byte[] baBlock = new Byte[0];
 
             // Same search for the first block starting with 0x01, beginning at block 0x10.
-            for (; this._totalBlocks > Convert.ToDouble(findStart); findStart++)
+            for (; this._totalBlocks > findStart; findStart++)
             {
-                // fill buffer with decrypted data from cso-file by start-block
-                if (!DecryptSingleBlock(findStart, out baBlock))
+                // fill buffer with decompressed data from cso-file by start-block
+                if (!DecompressSingleBlock(findStart, out baBlock))
                 {
                     fsIn.Close();
                     return false;
@@ -428,12 +421,12 @@ namespace libCiso
 
             // 0x90 bytes are needed for the fields at 0x84 and 0x8C.
             if (baBlock.Length < 0x90) { fsIn.Close(); return false; }
-            Int32 posHoldDecompressSize = BitConverter.ToInt32(baBlock, 0x84);
-            Int32 posHoldDecompressAddr = BitConverter.ToInt32(baBlock, 0x8C);
+            Int32 pathTableSize = BitConverter.ToInt32(baBlock, 0x84);
+            Int32 pathTableBlock = BitConverter.ToInt32(baBlock, 0x8C);
 
-            // get hold decompress infos
-            if (posHoldDecompressSize > 2048) { fsIn.Close(); return false; }
-            if (!DecryptSingleBlock(posHoldDecompressAddr, out baBlock))
+            // read the path table
+            if (pathTableSize > 2048) { fsIn.Close(); return false; }
+            if (!DecompressSingleBlock(pathTableBlock, out baBlock))
             {
                 fsIn.Close();
                 return false;
@@ -443,25 +436,25 @@ namespace libCiso
             Int32 i = 0;
             // Same table layout as in GetIconAndParamSfo: name length at 0, block number at 2,
             // name at 8.
-            while (i < posHoldDecompressSize && i < baBlock.Length)
+            while (i < pathTableSize && i < baBlock.Length)
             {
-                Byte llber = baBlock[i];
-                if (llber == 0)
+                Byte nameLength = baBlock[i];
+                if (nameLength == 0)
                 {
                     break;
                 }
-                if (i + 0x8 + llber > baBlock.Length)
+                if (i + 0x8 + nameLength > baBlock.Length)
                 {
                     break;
                 }
 
-                Byte[] baName = new Byte[llber];
-                Array.Copy((Array)baBlock, i + 0x8, baName, 0, llber);
-                if ("PSP_GAME" == Encoding.ASCII.GetString(baName).ToString().ToUpper())
+                Byte[] baName = new Byte[nameLength];
+                Array.Copy(baBlock, i + 0x8, baName, 0, nameLength);
+                if ("PSP_GAME" == Encoding.ASCII.GetString(baName).ToUpper())
                 {
-                    Int32 curLbar = BitConverter.ToInt32(baBlock, i + 2);
+                    Int32 gameDirBlock = BitConverter.ToInt32(baBlock, i + 2);
                     // decompress block 
-                    if (!DecryptSingleBlock(curLbar, out baBlock))
+                    if (!DecompressSingleBlock(gameDirBlock, out baBlock))
                     {
                         fsIn.Close();
                         return false;
@@ -485,21 +478,18 @@ namespace libCiso
                             break;
                         }
                         Byte[] fileName = new Byte[nameSize_u8];
-                        Array.Copy((Array)baBlock, posCon + 0x21, fileName, 0, nameSize_u8);
+                        Array.Copy(baBlock, posCon + 0x21, fileName, 0, nameSize_u8);
 
-                        if ("ICON0.PNG" == Encoding.ASCII.GetString(fileName).ToString().ToUpper())
+                        if ("ICON0.PNG" == Encoding.ASCII.GetString(fileName).ToUpper())
                         {
-                            UInt32 dontcare_offset_u8 = BitConverter.ToUInt32(baBlock, posCon + 0x2);
-                            UInt32 filesize_u8 = BitConverter.ToUInt32(baBlock, posCon + 0xA);
-
-                            Int32 ICO_addr = (Int32)dontcare_offset_u8;
-                            Int32 ICO_Size = (Int32)filesize_u8;
+                            Int32 ICO_addr = BitConverter.ToInt32(baBlock, posCon + 0x2);
+                            Int32 ICO_Size = BitConverter.ToInt32(baBlock, posCon + 0xA);
                             msIcon = new MemoryStream();
 
                             while (ICO_Size > 0)
                             {
                                 Byte[] buffer;
-                                if (!DecryptSingleBlock(ICO_addr, out buffer) || buffer.Length < Math.Min(ICO_Size, 2048))
+                                if (!DecompressSingleBlock(ICO_addr, out buffer) || buffer.Length < Math.Min(ICO_Size, 2048))
                                 {
                                     fsIn.Close();
                                     return false;
@@ -518,52 +508,46 @@ namespace libCiso
                             }
                             iMatch++;
                         }
-                        else if ("PIC1.PNG" == Encoding.ASCII.GetString(fileName).ToString().ToUpper())
+                        else if ("PIC1.PNG" == Encoding.ASCII.GetString(fileName).ToUpper())
                         {
-                            UInt32 dontcare_offset_u8 = BitConverter.ToUInt32(baBlock, posCon + 0x2);
-                            UInt32 filesize_u8 = BitConverter.ToUInt32(baBlock, posCon + 0xA);
-
-                            Int32 ICO_addr = (Int32)dontcare_offset_u8;
-                            Int32 ICO_Size = (Int32)filesize_u8;
+                            Int32 PIC_addr = BitConverter.ToInt32(baBlock, posCon + 0x2);
+                            Int32 PIC_Size = BitConverter.ToInt32(baBlock, posCon + 0xA);
                             msPic1 = new MemoryStream();
 
-                            while (ICO_Size > 0)
+                            while (PIC_Size > 0)
                             {
                                 Byte[] buffer;
                                 // PIC1.PNG is read the same way as the icon, as consecutive
                                 // 2048-byte blocks, with the last block cut to the remaining size.
-                                if (!DecryptSingleBlock(ICO_addr, out buffer) || buffer.Length < Math.Min(ICO_Size, 2048))
+                                if (!DecompressSingleBlock(PIC_addr, out buffer) || buffer.Length < Math.Min(PIC_Size, 2048))
                                 {
                                     fsIn.Close();
                                     return false;
                                 }
-                                if (ICO_Size > 2048)
+                                if (PIC_Size > 2048)
                                 {
                                     msPic1.Write(buffer, 0, 2048);
-                                    ICO_Size -= 2048;
+                                    PIC_Size -= 2048;
                                 }
                                 else
                                 {
-                                    msPic1.Write(buffer, 0, ICO_Size);
-                                    ICO_Size = 0;
+                                    msPic1.Write(buffer, 0, PIC_Size);
+                                    PIC_Size = 0;
                                 }
-                                ICO_addr += 1;
+                                PIC_addr += 1;
                             }
                             iMatch++;
                         }
-                        else if ("PARAM.SFO" == Encoding.ASCII.GetString(fileName).ToString().ToUpper())
+                        else if ("PARAM.SFO" == Encoding.ASCII.GetString(fileName).ToUpper())
                         {
-                            UInt32 dontcare_offset_u8 = BitConverter.ToUInt32(baBlock, posCon + 0x2);
-                            UInt32 filesize_u8 = BitConverter.ToUInt32(baBlock, posCon + 0xA);
-
-                            Int32 PSF_addr = (Int32)dontcare_offset_u8;
-                            Int32 PSF_Size = (Int32)filesize_u8;
+                            Int32 PSF_addr = BitConverter.ToInt32(baBlock, posCon + 0x2);
+                            Int32 PSF_Size = BitConverter.ToInt32(baBlock, posCon + 0xA);
                             msParamSfo = new MemoryStream();
 
                             while (PSF_Size > 0)
                             {
                                 Byte[] buffer;
-                                if (!DecryptSingleBlock(PSF_addr, out buffer) || buffer.Length < Math.Min(PSF_Size, 2048))
+                                if (!DecompressSingleBlock(PSF_addr, out buffer) || buffer.Length < Math.Min(PSF_Size, 2048))
                                 {
                                     fsIn.Close();
                                     return false;
@@ -598,7 +582,7 @@ namespace libCiso
                 }
 
                 // Advances past the record exactly as the two-file method does.
-                i = i + 8 + llber + (llber % 2);
+                i = i + 8 + nameLength + (nameLength % 2);
             }
 
             #endregion
@@ -609,12 +593,12 @@ namespace libCiso
         }
 
         /// <summary>
-        /// decrypt a block from cso file
+        /// decompress a block from cso file
         /// at first we need block address end block address 
         /// we get it from index table (find in ciso-index for specified block position)
         /// calculate positions from index table
         /// </summary>
-        public Boolean DecryptSingleBlock(Int32 blockNum, out Byte[] retBA)
+        public Boolean DecompressSingleBlock(Int32 blockNum, out Byte[] retBA)
         {
             // check if valid blockNum
             if (!this._validIndex || blockNum < 0 || blockNum >= this._totalBlocks)
@@ -702,7 +686,6 @@ namespace libCiso
         public static Int32 ReadAllBytesFromStream(Stream stream, Byte[] buffer)
         {
             Int32 index = 0;
-            Int32 tBytes = 0;
             while (index < buffer.Length)
             {
                 // Reads in pieces of at most 100 bytes until the buffer is full or the stream
@@ -714,11 +697,8 @@ namespace libCiso
                 }
 
                 index += read;
-                tBytes += read;
             }
-            // index and tBytes always hold the same value, the number of bytes placed at the start
-            // of buffer.
-            return tBytes;
+            return index;
         }
     }
 }

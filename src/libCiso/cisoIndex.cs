@@ -61,7 +61,7 @@ namespace libCiso
                 // Low 31 bits are the position; the top bit flags a block stored uncompressed.
                 // Example: 0x80000010 gives position 0x10, plain true.
                 _index[i] = (uintIndex & 0x7FFFFFFF);
-                _plain[i] = ((uintIndex & 0x80000000) != 0) ? true : false;
+                _plain[i] = (uintIndex & 0x80000000) != 0;
             }
         }
 
@@ -72,8 +72,7 @@ namespace libCiso
             // Sets the flag bit back so the bytes round-trip through the constructor; newIndex
             // must fit in 31 bits or its top bit reads as plain.
             uint newIndexUint = ((newPlain) ? (newIndex | 0x80000000) : newIndex);
-            byte[] convAr = new byte[4];
-            convAr = BitConverter.GetBytes(newIndexUint);
+            byte[] convAr = BitConverter.GetBytes(newIndexUint);
             for (int i = 0; i < 4; i++)
             {
                 _indexBuffer[(4 * indexPos) + i] = convAr[i];
