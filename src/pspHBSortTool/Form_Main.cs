@@ -623,7 +623,7 @@ namespace pspHBSortTool
                 DirectoryInfo[] sub = d.GetDirectories("CAT_*");
                 foreach (DirectoryInfo di in sub)
                 {
-                    arrCategories.Add(new HBCategory(di.Name.ToString(), di.LastWriteTime));
+                    arrCategories.Add(new HBCategory(di.Name, di.LastWriteTime));
                 }
             }
             catch (Exception ex)
@@ -771,10 +771,6 @@ namespace pspHBSortTool
                         }
                         else
                         {
-                            // A PBP header keeps its section start offsets at fixed positions from
-                            // byte 8 onward; each section's length is taken as the next section's
-                            // offset minus its own, so the offsets are assumed to rise in file
-                            // order.
                             sStart4 = di3.Name.Substring(0, 4).ToUpper();
                         }
 
@@ -2132,7 +2128,7 @@ namespace pspHBSortTool
                                 if (((HBItem)(arrHBItems[i])).Title.ToUpper().CompareTo(((HBItem)(arrHBItems[j])).Title.ToUpper()) > 0)
                                 {
                                     HBItem temp = (HBItem)arrHBItems[i];
-                                    arrHBItems[i] = (HBItem)arrHBItems[j];
+                                    arrHBItems[i] = arrHBItems[j];
                                     arrHBItems[j] = temp;
                                 }
                             }
@@ -2141,7 +2137,7 @@ namespace pspHBSortTool
                                 if (((HBItem)(arrHBItems[i])).Title.ToUpper().CompareTo(((HBItem)(arrHBItems[j])).Title.ToUpper()) < 0)
                                 {
                                     HBItem temp = (HBItem)arrHBItems[i];
-                                    arrHBItems[i] = (HBItem)arrHBItems[j];
+                                    arrHBItems[i] = arrHBItems[j];
                                     arrHBItems[j] = temp;
                                 }
                             }
@@ -2166,7 +2162,7 @@ namespace pspHBSortTool
                                 if (((HBItem)(arrHBItems[i])).Name.ToUpper().CompareTo(((HBItem)(arrHBItems[j])).Name.ToUpper()) > 0)
                                 {
                                     HBItem temp = (HBItem)arrHBItems[i];
-                                    arrHBItems[i] = (HBItem)arrHBItems[j];
+                                    arrHBItems[i] = arrHBItems[j];
                                     arrHBItems[j] = temp;
                                 }
                             }
@@ -2175,7 +2171,7 @@ namespace pspHBSortTool
                                 if (((HBItem)(arrHBItems[i])).Name.ToUpper().CompareTo(((HBItem)(arrHBItems[j])).Name.ToUpper()) < 0)
                                 {
                                     HBItem temp = (HBItem)arrHBItems[i];
-                                    arrHBItems[i] = (HBItem)arrHBItems[j];
+                                    arrHBItems[i] = arrHBItems[j];
                                     arrHBItems[j] = temp;
                                 }
                             }
@@ -2200,7 +2196,7 @@ namespace pspHBSortTool
                                 if (((HBItem)(arrHBItems[i])).FileSizeMb > ((HBItem)(arrHBItems[j])).FileSizeMb)
                                 {
                                     HBItem temp = (HBItem)arrHBItems[i];
-                                    arrHBItems[i] = (HBItem)arrHBItems[j];
+                                    arrHBItems[i] = arrHBItems[j];
                                     arrHBItems[j] = temp;
                                 }
                             }
@@ -2209,7 +2205,7 @@ namespace pspHBSortTool
                                 if (((HBItem)(arrHBItems[i])).FileSizeMb < ((HBItem)(arrHBItems[j])).FileSizeMb)
                                 {
                                     HBItem temp = (HBItem)arrHBItems[i];
-                                    arrHBItems[i] = (HBItem)arrHBItems[j];
+                                    arrHBItems[i] = arrHBItems[j];
                                     arrHBItems[j] = temp;
                                 }
                             }
@@ -2234,7 +2230,7 @@ namespace pspHBSortTool
                                 if (((HBItem)(arrHBItems[i])).Date > ((HBItem)(arrHBItems[j])).Date)
                                 {
                                     HBItem temp = (HBItem)arrHBItems[i];
-                                    arrHBItems[i] = (HBItem)arrHBItems[j];
+                                    arrHBItems[i] = arrHBItems[j];
                                     arrHBItems[j] = temp;
                                 }
                             }
@@ -2243,7 +2239,7 @@ namespace pspHBSortTool
                                 if (((HBItem)(arrHBItems[i])).Date < ((HBItem)(arrHBItems[j])).Date)
                                 {
                                     HBItem temp = (HBItem)arrHBItems[i];
-                                    arrHBItems[i] = (HBItem)arrHBItems[j];
+                                    arrHBItems[i] = arrHBItems[j];
                                     arrHBItems[j] = temp;
                                 }
                             }
@@ -2268,7 +2264,7 @@ namespace pspHBSortTool
                                 if (((HBItem)(arrHBItems[i])).Category.DisplayName.ToUpper().CompareTo(((HBItem)(arrHBItems[j])).Category.DisplayName.ToUpper()) > 0)
                                 {
                                     HBItem temp = (HBItem)arrHBItems[i];
-                                    arrHBItems[i] = (HBItem)arrHBItems[j];
+                                    arrHBItems[i] = arrHBItems[j];
                                     arrHBItems[j] = temp;
                                 }
                             }
@@ -2277,7 +2273,7 @@ namespace pspHBSortTool
                                 if (((HBItem)(arrHBItems[i])).Category.DisplayName.ToUpper().CompareTo(((HBItem)(arrHBItems[j])).Category.DisplayName.ToUpper()) < 0)
                                 {
                                     HBItem temp = (HBItem)arrHBItems[i];
-                                    arrHBItems[i] = (HBItem)arrHBItems[j];
+                                    arrHBItems[i] = arrHBItems[j];
                                     arrHBItems[j] = temp;
                                 }
                             }
@@ -2302,7 +2298,7 @@ namespace pspHBSortTool
                                 if (((HBItem)(arrHBItems[i])).Location.ToUpper().CompareTo(((HBItem)(arrHBItems[j])).Location.ToUpper()) > 0)
                                 {
                                     HBItem temp = (HBItem)arrHBItems[i];
-                                    arrHBItems[i] = (HBItem)arrHBItems[j];
+                                    arrHBItems[i] = arrHBItems[j];
                                     arrHBItems[j] = temp;
                                 }
                             }
@@ -2311,7 +2307,7 @@ namespace pspHBSortTool
                                 if (((HBItem)(arrHBItems[i])).Location.ToUpper().CompareTo(((HBItem)(arrHBItems[j])).Location.ToUpper()) < 0)
                                 {
                                     HBItem temp = (HBItem)arrHBItems[i];
-                                    arrHBItems[i] = (HBItem)arrHBItems[j];
+                                    arrHBItems[i] = arrHBItems[j];
                                     arrHBItems[j] = temp;
                                 }
                             }
@@ -2349,7 +2345,7 @@ namespace pspHBSortTool
                                 if ((l0 + l1) > (l2 + l3))
                                 {
                                     HBItem temp = (HBItem)arrHBItems[i];
-                                    arrHBItems[i] = (HBItem)arrHBItems[j];
+                                    arrHBItems[i] = arrHBItems[j];
                                     arrHBItems[j] = temp;
                                 }
                             }
@@ -2358,7 +2354,7 @@ namespace pspHBSortTool
                                 if ((l0 + l1) < (l2 + l3))
                                 {
                                     HBItem temp = (HBItem)arrHBItems[i];
-                                    arrHBItems[i] = (HBItem)arrHBItems[j];
+                                    arrHBItems[i] = arrHBItems[j];
                                     arrHBItems[j] = temp;
                                 }
                             }
@@ -2400,7 +2396,7 @@ namespace pspHBSortTool
                                 if ((l0 + l1) > myIniFile.WarningLength && (l2 + l3) <= myIniFile.WarningLength)
                                 {
                                     HBItem temp = (HBItem)arrHBItems[i];
-                                    arrHBItems[i] = (HBItem)arrHBItems[j];
+                                    arrHBItems[i] = arrHBItems[j];
                                     arrHBItems[j] = temp;
                                 }
                             }
@@ -2409,7 +2405,7 @@ namespace pspHBSortTool
                                 if ((l0 + l1) <= myIniFile.WarningLength && (l2 + l3) > myIniFile.WarningLength)
                                 {
                                     HBItem temp = (HBItem)arrHBItems[i];
-                                    arrHBItems[i] = (HBItem)arrHBItems[j];
+                                    arrHBItems[i] = arrHBItems[j];
                                     arrHBItems[j] = temp;
                                 }
                             }
@@ -2584,9 +2580,9 @@ namespace pspHBSortTool
             }
             StreamWriter sw = System.IO.File.CreateText(Application.StartupPath + "\\pspHBSortTool.ini");
             sw.WriteLine("WarningLength=" + myIniFile.WarningLength.ToString());
-            sw.WriteLine("GameFolder=" + myIniFile.Game5xx.ToString());
-            sw.WriteLine("Target=" + myIniFile.Target.ToString());
-            sw.WriteLine("EbootSize=" + myIniFile.EbootSize.ToString());
+            sw.WriteLine("GameFolder=" + myIniFile.Game5xx);
+            sw.WriteLine("Target=" + myIniFile.Target);
+            sw.WriteLine("EbootSize=" + myIniFile.EbootSize);
             sw.WriteLine("IncludePic1=" + (myIniFile.IncludePic1 ? "Yes" : "No"));
             sw.Write("StartMaximised=" + (myIniFile.StartMaximised ? "Yes" : "No"));
             sw.Close();
@@ -2787,7 +2783,7 @@ namespace pspHBSortTool
                     s = cdr.OpenFile(@"psp_game\icon0.png", FileMode.Open);
                     if (s != null)
                     {
-                        Image imgBackground = (Image)Image.FromStream(s);
+                        Image imgBackground = Image.FromStream(s);
                         hbInfo.hbiIcon0 = imgBackground;
                         // Thumbnails are scaled to 72x40 to match the image list, and the list
                         // index of the new one is stored with the item.
@@ -2808,7 +2804,7 @@ namespace pspHBSortTool
                         s = cdr.OpenFile(@"psp_game\pic1.png", FileMode.Open);
                         if (s != null)
                         {
-                            Image img = (Image)Image.FromStream(s);
+                            Image img = Image.FromStream(s);
                             hbInfo.hbiPic1 = img;
                         }
                         s.Close();
@@ -2880,7 +2876,7 @@ namespace pspHBSortTool
 
             if (msIcon0 != null)
             {
-                Image imgBackground = (Image)Image.FromStream(msIcon0);
+                Image imgBackground = Image.FromStream(msIcon0);
                 hbInfo.hbiIcon0 = imgBackground;
                 Image icon0 = imgBackground.GetThumbnailImage(72, 40, null, IntPtr.Zero);
                 imgLThumbnail.Images.Add(icon0);
@@ -2889,7 +2885,7 @@ namespace pspHBSortTool
 
             if (msPic1 != null)
             {
-                Image img = (Image)Image.FromStream(msPic1);
+                Image img = Image.FromStream(msPic1);
                 hbInfo.hbiPic1 = img;
             }
 
@@ -2922,6 +2918,9 @@ namespace pspHBSortTool
                 fs.Close();
                 return false;
             }
+            // A PBP header keeps its section start offsets at fixed positions from byte 8 onward;
+            // each section's length is taken as the next section's offset minus its own, so the
+            // offsets are assumed to rise in file order.
             int iOffsetParamSfo = System.BitConverter.ToInt32(buffer, 8);
             int iOffsetIcon0Png = System.BitConverter.ToInt32(buffer, 12);
             int iOffsetIcon1Pmf = System.BitConverter.ToInt32(buffer, 16);
@@ -2950,7 +2949,7 @@ namespace pspHBSortTool
                     Image imgBackground;
                     try
                     {
-                        imgBackground = (Image)Image.FromStream(m);
+                        imgBackground = Image.FromStream(m);
                     }
                     catch (Exception)
                     {
@@ -2979,7 +2978,7 @@ namespace pspHBSortTool
                     try
                     {
                         MemoryStream m = new MemoryStream(bPic1);
-                        Image imgBackground = (Image)Image.FromStream(m);
+                        Image imgBackground = Image.FromStream(m);
                         hbInfo.hbiPic1 = imgBackground;
                     }
                     catch (ArgumentException)
